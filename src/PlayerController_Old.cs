@@ -1,0 +1,20 @@
+using Tools;
+using Tools.Actor;
+using Tools.Animals;
+using Tools.Identity;
+using UnityEngine;
+
+internal class PlayerController_Old : ActorController
+{
+    private float moveSpeed;
+    private float jumpHeight;
+
+
+    void Update()
+    {
+        Vector2 aXY = new Vector2(Input.GetAxis("Horizontal") * moveSpeed, 0);
+        // The raw smoothed axes go to Move, and moveSpeed has no effect on them.
+        Move(new Vector2(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical")));
+    }
+
+}
