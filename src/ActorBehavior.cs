@@ -247,7 +247,7 @@ class ActorBehavior : MonoBehaviour
         // default.
         if (attackFacingDirection != 0) { curScale = (attackFacingDirection > 0) ? -1 : 1; }
         transform.localScale = new Vector2(curScale, 1);
-        if (animState != AnimState.None)
+        if (animState != AnimState.Null)
         {
             if (animState == AnimState.UsingAbility)
             {

@@ -1,19 +1,10 @@
 using Tools;
 using Tools.Actor;
 using Tools.Animals;
-using Tools.Animation;
-using Tools.Asteroid;
-using Tools.Health;
 using Tools.Identity;
-using Tools.Input;
-using Tools.Levels;
-using Tools.Lifting;
-using Tools.Stasis;
 using Tools.Math;
 using Tools.StatusBar;
-using Tools.Temporary;
 using UnityEngine;
-using KinematicCharacterController.Examples;
 using Tools.Interaction;
 
 class EnemyBehavior : AnimalBehavior
@@ -27,7 +18,7 @@ class EnemyBehavior : AnimalBehavior
     base.Start();
 
     isPlayer = false;
-    targetTag = Identity.Tag.Player.ToString();
+    targetTag = Tools.Identity.Tag.Player.ToString();
 
     controller = GetComponent<Controller2D>();
     spriteRenderer = gameObject.GetComponent<SpriteRenderer>();
@@ -53,7 +44,7 @@ class EnemyBehavior : AnimalBehavior
 
   void EnemyAI()
   {
-    target = Find.FirstInrange(transform.position, 3f, Identity.Tag.Player.ToString(), 14);
+    target = Find.FirstInrange(transform.position, 3f, Tools.Identity.Tag.Player.ToString(), 14);
 
 
 
@@ -92,7 +83,7 @@ class EnemyBehavior : AnimalBehavior
     // The charge resets even when no skill exists for this animal type.
     if (abilityCharge >= AnimalSkill.GetAnimalSkillCharge(animalType))
     {
-      VoidAction<AnimalBehavior> animalSkill;
+      System.Action<AnimalBehavior> animalSkill;
       animalSkill = AnimalSkill.GetAnimalSkill(animalType);
       animalSkill?.Invoke(this);
       abilityCharge = 0f;

@@ -159,7 +159,7 @@ internal class PlayerBehavior : AnimalBehavior
     private void BasicAttackBehavior()
 	{
         // With no form there is no attack and the cooldown does not count down.
-        if (animalType == AnimalType.None)
+        if (animalType == AnimalType.Null)
             return;
 
         // On the frame an attack fires, the cooldown is not decremented.

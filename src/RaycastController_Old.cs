@@ -1,14 +1,14 @@
 using Tools;
 using UnityEngine;
 
-class RaycastController_Old : MonoBehaviour
+public class RaycastController_Old : MonoBehaviour
 {
 
   public float skinWidth = .01f;
   public float raySpacing = .15f;
 
   public LayerMask collisionMask;
-  private BoxCollider2D collider;
+  public BoxCollider2D collider;
 
   internal Bounds bounds;
 

@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.Events;
-using Tools.Generic.Collections;
-using Tools.ObjectSpawning;
-using Tools.Spine;
 using Tools.Actor;
 
 namespace Tools.Animals

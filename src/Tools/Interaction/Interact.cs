@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Tools.PowerupSkills;
 using Tools.Math;
 
 namespace Tools.Interaction

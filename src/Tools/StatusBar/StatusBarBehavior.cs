@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
 using Tools.Actor;
-using Tools.ObjectPooling;
 using Tools.Math;
 
 namespace Tools.StatusBar
