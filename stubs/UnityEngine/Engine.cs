@@ -35,8 +35,8 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> Objects => objects.FindAll(o => !o.destroyed);
 
-        /// <summary>Runs one frame: Start, Update, coroutines, LateUpdate, then destroys and scene loads.</summary>
-        public static void RunFrame()
+        /// <summary>Runs one frame: Start, input events, Update, coroutines, LateUpdate, then destroys and scene loads.</summary>
+        public static void RunFrame(Action inputEvents = null)
         {
             var live = new List<MonoBehaviour>();
             foreach (var o in objects.ToArray())
@@ -45,6 +45,7 @@ namespace UnityEngine
 
             foreach (var m in live)
                 if (!m.started && Runs(m)) { m.started = true; Send(m, "Start"); }
+            inputEvents?.Invoke();
             foreach (var m in live)
                 if (m.started && Runs(m)) Send(m, "Update");
             foreach (var c in coroutines.ToArray())
