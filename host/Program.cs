@@ -125,7 +125,7 @@ public static class Program
             s.Append(" | player " + player.animalType + " " + P(player.transform.position)
                 + " hp " + F(player.GetActorData(DataVar.Health)) + "/" + F(player.GetActorDataMax(DataVar.Health))
                 + " charge " + F(player.abilityCharge) + " " + player.actorState + (player.actorInvisible ? " invisible" : ""));
-            foreach (var enemy in StandInEngine.Objects.Select(o => o.GetComponent<EnemyBehavior>()).Where(e => e != null))
+            foreach (var enemy in StandInEngine.Objects.Select(o => o.GetComponent<EnemyBehavior>()).Where(e => e != null && e.AS != null))
                 s.Append(" | enemy " + enemy.animalType + " " + P(enemy.transform.position) + " hp " + F(enemy.GetActorData(DataVar.Health)) + " " + enemy.actorState);
             var gui = Find<GUI>();
             s.Append(" | hud " + F(gui.healthbar.GetComponent<Image>().fillAmount) + " " + F(gui.abilityBar.GetComponent<Image>().fillAmount));

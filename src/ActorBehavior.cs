@@ -55,6 +55,7 @@ class ActorBehavior : MonoBehaviour
     bool variablesInitialized = false;
     public bool actorInvisible;
     public float actorInvisibilityTimer = 0;
+    public float actorInvincibilityTimer = 0;
 
     AnimalType animalTypeToSet;
 
@@ -294,6 +295,7 @@ class ActorBehavior : MonoBehaviour
 
         //All Actor Specific Behaviors
         HandleInvisibility();
+        if (actorInvincibilityTimer > 0) { actorInvincibilityTimer -= Delta.Time(); }
     }
 
     void ApplyDefaultAnimation()
@@ -414,6 +416,7 @@ class ActorBehavior : MonoBehaviour
 
     public void DamageHealth(float value)
     {
+        if (actorInvincibilityTimer > 0) { return; }
         ActorData[DataVar.Health][DataType.Value] -= value;
         // Death fires only below zero, so health of exactly zero still counts as alive.
         if (ActorData[DataVar.Health][DataType.Value] < 0) { onActorDeath?.Invoke(); AS.playPlayerSound(0); }

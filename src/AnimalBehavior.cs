@@ -90,6 +90,31 @@ class AnimalBehavior : ActorBehavior
         gameObject.GetComponent<ActorBehavior>().actorState = ActorState.Feared;
     }
 
+    public void SquirrelAcorns()
+    {
+        float areaRadius = 1.5f;
+        Vector2 areaLocation = transform.position + Vector.x(attackFacingDirection) * 1.5f;
+        Draw.Circle(areaLocation, areaRadius, Color.grey, 0.5f, false, 1, true);
+        Interact.Inrange(areaLocation, areaRadius, targetTag, 14, AbilityAttack);
+    }
+
+    public void TurtleInvincibility()
+    {
+        actorInvincibilityTimer = 5;
+    }
+
+    public void BearGroundslam()
+    {
+        float areaRadius = 3;
+        Draw.Circle(transform.position, areaRadius, Color.grey, 0.5f, false, 1, true);
+        Interact.Inrange(transform.position, areaRadius, targetTag, 14, AbilityAttack);
+    }
+
+    void AbilityAttack(GameObject gameObject)
+    {
+        gameObject.GetComponent<ActorBehavior>().DamageHealth(ActorData[DataVar.Strength][DataType.Value]);
+    }
+
     public void CheetahDash()
     {
         // The dash speed is fixed and ignores the animal's move speed.

@@ -20,6 +20,8 @@ public static class AssetBundleManager
 
     public static void DebugAssetNames(string assetBundleType)
 	{
+        foreach (string assetName in LoadAssetBundle(assetBundleType).GetAllAssetNames())
+            Debug.Log(assetName);
 	}
 
     public static AssetBundle LoadAssetBundle(string assetBundleType)

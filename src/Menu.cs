@@ -36,11 +36,9 @@ public class Menu : MonoBehaviour
         OpBool =!OpBool;
         op.enabled = !op.enabled;
         pl.enabled = !pl.enabled;
-        // The flip sound plays twice while main volume is non-zero and once while it is muted.
         if(main.volume != 0){
             eff.PlayOneShot(flip);
         }
-        eff.PlayOneShot(flip);
         
         if(OpBool){
             Opmenu.gameObject.SetActive(true);
@@ -62,5 +60,9 @@ public class Menu : MonoBehaviour
         Application.Quit();
     }
     public void ChangeRes(){
+        Resolution[] resolutions = Screen.resolutions;
+        int current = System.Array.FindIndex(resolutions, r => r.width == Screen.width && r.height == Screen.height);
+        Resolution next = resolutions[(current + 1) % resolutions.Length];
+        Screen.SetResolution(next.width, next.height, true);
     }
 }

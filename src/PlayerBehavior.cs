@@ -190,6 +190,8 @@ internal class PlayerBehavior : AnimalBehavior
 
     private void DebugSpawner()
 	{
+        if (Input.GetKeyDown(KeyCode.E) && animalType != AnimalType.Null)
+            CreateDebugEnemy(animalType);
 	}
 
     /// <summary>

@@ -105,6 +105,8 @@ namespace Tools.Animals
         private static void SquirrelAcorns(AnimalBehavior animalBehavior)
         {
 
+            animalBehavior.SquirrelAcorns();
+
         }
         /// <summary>
         /// Very short duration of 0.1 so the dash acts as a burst of movement.
@@ -124,11 +126,14 @@ namespace Tools.Animals
         }
         static void TurtleInvincibility(AnimalBehavior animalBehavior)
         {
-
+            animalBehavior.TurtleInvincibility();
         }
         static void BearGroundslam(AnimalBehavior animalBehavior)
         {
+            animalBehavior.animState = AnimState.UsingAbility;
+            animalBehavior.animEntry = animalBehavior.skeleton.AnimationState.SetAnimation(1, animalBehavior.anims[3], false);
 
+            animalBehavior.BearGroundslam();
         }
         static void ChameleonInvisiblity(AnimalBehavior animalBehavior)
         {

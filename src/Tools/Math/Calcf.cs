@@ -164,7 +164,7 @@ namespace Tools.Math
             if (rate != 0)
                 ratio -= (1 - ratio) * (ratio * rate);
 
-            if (minVal != 0 && maxVal != 1)
+            if (minVal != 0 || maxVal != 1)
                 ratio = ((maxVal - minVal) * ratio) + minVal;
 
             return ratio;
