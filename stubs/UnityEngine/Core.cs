@@ -8,7 +8,8 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        string objectName;
+        public virtual string name { get => objectName; set => objectName = value; }
         internal bool destroyed;
         // What an asset bundle line says of the asset after its name (Spine reads a skeleton's slots here).
         internal string assetData = "";
@@ -114,6 +115,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         internal bool started;
+        public override string name { get => gameObject.name; set => gameObject.name = value; }
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
