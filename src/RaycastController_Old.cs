@@ -13,8 +13,8 @@ public class RaycastController_Old : MonoBehaviour
   internal Bounds bounds;
 
   /// <summary>
-  /// collider is set only here, so CreateRayOrigins needs Start to have run and a BoxCollider2D on
-  /// the object.
+  /// collider is set here (or by Controller2D and its callers), so CreateRayOrigins needs it set and
+  /// a BoxCollider2D on the object.
   /// </summary>
   void Start()
   {

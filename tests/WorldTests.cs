@@ -106,7 +106,7 @@ public class WorldTests
     {
         Play.Start("Level");
         Play.Run("E");
-        Assert.Empty(Play.All<EnemyBehavior>().Where(e => e.name == "Null"));   // no form, no debug enemy
+        Assert.DoesNotContain(Play.All<EnemyBehavior>(), e => e.transform.position.x == 0);   // no form, no debug enemy
         Play.Run("Alpha2", "30*");
         Play.Player.transform.position = new Vector3(-8, -0.5f);
         Play.Run("E", "1*");

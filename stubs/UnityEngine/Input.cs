@@ -58,14 +58,13 @@ namespace UnityEngine
     public struct Resolution
     {
         public int width, height;
-        public override string ToString() => width + " x " + height;
     }
 
     public static class Screen
     {
         public static int width { get; private set; } = 1920;
         public static int height { get; private set; } = 1080;
-        public static bool fullScreen { get; private set; } = true;
+        static bool fullScreen = true;
 
         public static Resolution[] resolutions => new[]
         {
