@@ -42,12 +42,6 @@ public class Controller2D : RaycastController_Old
     transform.Translate(moveAmount);
   }
 
-  public void UpdateRaycastOrigins()
-  {
-    bounds = collider.bounds;
-    bounds.Expand(-skinWidth);
-  }
-
   void HorizontalCollisions(ref Vector2 moveAmount)
   {
     int direction = collisions.faceDir;

@@ -21,12 +21,17 @@ public class RaycastController_Old : MonoBehaviour
     collider = gameObject.GetComponent<BoxCollider2D>();
   }
 
-  protected Vector2[] CreateRayOrigins(RaycastDirection rayCastDir, int raycastCount)
+  public void UpdateRaycastOrigins()
   {
     bounds = collider.bounds;
     // Expand shrinks the total size by skinWidth, so each face moves in by half of it. A box 1.0
     // wide becomes 0.99.
     bounds.Expand(-skinWidth);
+  }
+
+  protected Vector2[] CreateRayOrigins(RaycastDirection rayCastDir, int raycastCount)
+  {
+    UpdateRaycastOrigins();
 
     Vector2 firstOrigin = Vector2.zero;
     Vector2 lastOrigin = Vector2.zero;
