@@ -17,8 +17,6 @@ using UnityEngine.UI;
 public static class Program
 {
     static bool initialized;
-    static readonly HashSet<KeyCode> noKeys = new HashSet<KeyCode>();
-    static bool[] mouseButtons = new bool[3];
     static Vector3 mousePosition = new Vector3(960, 540);
 
     public static int Main(string[] args)
@@ -46,9 +44,8 @@ public static class Program
                     if (method.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>() != null) method.Invoke(null, null);
         }
         StandInEngine.quitRequested = false;
-        mouseButtons = new bool[3];
         mousePosition = new Vector3(960, 540);
-        Input.SetFrame(noKeys, mouseButtons, mousePosition);
+        Input.SetFrame(new KeyCode[0], new bool[3], mousePosition);
         StandInEngine.LoadScene(sceneName == "Level" ? 1 : 0);
     }
 
@@ -62,8 +59,8 @@ public static class Program
 
         int frames = 1;
         var keys = new HashSet<KeyCode>();
-        var clicks = new List<string>();
-        mouseButtons = new bool[3];
+        var clicks = new List<Action>();
+        var mouseButtons = new bool[3];
         foreach (var token in line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
         {
             if (token.EndsWith("*")) frames = int.Parse(token.TrimEnd('*'));
@@ -73,27 +70,22 @@ public static class Program
                 var xy = token.Substring(6).Split(',');
                 mousePosition = new Vector3(float.Parse(xy[0]), float.Parse(xy[1]));
             }
-            else if (token.StartsWith("click=")) clicks.Add(token.Substring(6));
-            else if (token.StartsWith("slider=")) clicks.Add(token);
+            else if (token.StartsWith("click=")) clicks.Add(() => Click(token.Substring(6)));
+            else if (token.StartsWith("slider=")) clicks.Add(() => Find<Slider>().value = float.Parse(token.Substring(7)));
             else keys.Add(Enum.Parse<KeyCode>(token));
         }
 
         for (int i = 0; i < frames && !StandInEngine.quitRequested; i++)
         {
             Input.SetFrame(keys, mouseButtons, mousePosition);
-            StandInEngine.RunFrame(i == 0 ? () => clicks.ForEach(Click) : null);
+            StandInEngine.RunFrame(i == 0 ? () => clicks.ForEach(click => click()) : null);
         }
         return Status();
     }
 
-    // A UI press: calls the public method on that scene component, or moves the slider.
+    // A UI press: calls the public method on that scene component.
     static void Click(string target)
     {
-        if (target.StartsWith("slider="))
-        {
-            Find<Slider>().value = float.Parse(target.Substring(7));
-            return;
-        }
         var parts = target.Split('.');
         var component = StandInEngine.Objects.Select(o => o.GetComponent<MonoBehaviour>()).First(c => c != null && c.GetType().Name == parts[0]);
         component.GetType().GetMethod(parts[1]).Invoke(component, null);
