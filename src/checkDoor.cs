@@ -25,10 +25,10 @@ public class checkDoor : MonoBehaviour
         Vector2 c = new Vector2 (this.transform.position.x,this.transform.position.y);
         Vector2 p = new Vector2 (player.transform.position.x,player.transform.position.y);
 
-        // This fires on every frame in range, and each call starts another coroutine.
+        // Fires once: the door stops checking, so only one coroutine loads the next scene.
         if (Vector2.Distance(c,p)<1.5f){
             sm.NextScene();
-      
+            enabled = false;
         }
     }
      void OnCollisionEnter2D(Collision2D collision) {

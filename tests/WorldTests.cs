@@ -60,8 +60,8 @@ public class WorldTests
         Assert.Equal(-4, Play.Player.transform.position.x, 0.05f);   // single use
 
         Play.Player.transform.position = new Vector3(-17, -0.5f);
-        Play.Run("1*");
-        Assert.Contains("end", Play.Find<scMgr>().Ani.triggers);
+        Play.Run("3*");
+        Assert.Equal(new[] { "end" }, Play.Find<scMgr>().Ani.triggers);   // one transition while the player stays
         Assert.StartsWith("Level", Play.Run("80*"));
         Assert.StartsWith("Menu", Play.Run("10*"));
     }
