@@ -260,9 +260,8 @@ class ActorBehavior : MonoBehaviour
             }
             else
             {   
-                // Reads the shared input axis, so enemies switch between idle and walking
-                // animations with the player's input too.
-                if (Input.GetAxis("Horizontal") == 0)
+                // The player walks with its input axis, an enemy with its own target speed.
+                if ((isPlayer ? Input.GetAxis("Horizontal") : targetVelocityX) == 0)
                 {                    
                     if (animState != AnimState.Idle)
                     {

@@ -60,12 +60,12 @@ class EnemyBehavior : AnimalBehavior
       var distanceAttackRangeCompare = Calcf.DistanceToPosition(transform.position, target.transform.position);
       var attackRange = ActorData[DataVar.AttackRange][DataType.Value];
 
-      // Against a slower target in range, speed is the distance ratio: 1.5 within a range of 3
-      // gives 0.5.
+      // Against a slower target in range, speed toward it is the distance ratio: 1.5 within a
+      // range of 3 gives 0.5.
       if (distanceAttackRangeCompare < attackRange 
         && target.GetComponent<ActorBehavior>().GetActorData(DataVar.MoveSpeed) < ActorData[DataVar.MoveSpeed][DataType.Value])
       {
-        targetVelocityX = distanceAttackRangeCompare / attackRange;        
+        targetVelocityX = attackFacingDirection * distanceAttackRangeCompare / attackRange;        
         velocityXSmoothing = 0f;        
       }
 

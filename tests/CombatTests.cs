@@ -90,6 +90,7 @@ public class CombatTests
         var enemy = Play.LevelWithEnemy("Alpha2", 2, 4);
         Play.Run("20*");
         Assert.True(enemy.transform.position.x < 3.9f);        // within 3 units: chases
+        Assert.Equal(AnimState.Walking, enemy.animState);      // its own motion, not the player's input
 
         float hp = Play.Player.GetActorData(DataVar.Health);
         var status = Play.Run("60*");                          // reaches the player and attacks on cooldown
@@ -109,14 +110,23 @@ public class CombatTests
     public void EnemyStaysWhenThePlayerIsFarOrInvisible()
     {
         var enemy = Play.LevelWithEnemy("Alpha2", -1, 4);
-        Play.Run("20*");
+        Play.Run("20* D");
         Assert.Equal(4, enemy.transform.position.x, 2);
+        Assert.Equal(AnimState.Idle, enemy.animState);
 
         Play.Player.transform.position = new Vector3(2, -0.5f);
         Play.Player.actorInvisibilityTimer = 5;
         Play.Run("20*");
         Assert.True(Play.Player.actorInvisible);
         Assert.Equal(4, enemy.transform.position.x, 2);
+    }
+
+    [Fact]
+    public void EnemyInRangeOfASlowerTargetMovesTowardIt()
+    {
+        var enemy = Play.LevelWithEnemy("Alpha5", 3.9f, 4);    // Turtle: slower than Penguin and Wolf
+        Play.Run("10*");
+        Assert.True(enemy.transform.position.x < 4);
     }
 
     [Fact]
