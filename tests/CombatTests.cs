@@ -101,7 +101,7 @@ public class CombatTests
         var bar = StandInEngine.Objects.Single(o => o.name == enemy.name + "'s StatusBar");
         enemy.SetActorData(DataVar.Health, enemy.GetActorDataMax(DataVar.Health) / 4);
         Play.Run("1*");
-        Assert.Equal(0.25f, bar.transform.localScale.x, 2);
+        Assert.Equal(0.25f * 0.03f, bar.transform.localScale.x, 4);   // a quarter of its width
         Assert.Equal(enemy.transform.position.x - 0.5f - 0.03f, bar.transform.position.x, 2);
         Assert.Equal(enemy.transform.position.y + 0.85f, bar.transform.position.y, 2);
     }

@@ -203,12 +203,21 @@ public class ToolsTests
         value = 5;
         Play.Run("1*");
         Assert.Equal(new Vector3(2.5f, 4), bar.transform.position);
-        Assert.Equal(0.5f, bar.transform.localScale.x);
+        Assert.Equal(0.25f, bar.transform.localScale.x);                // half of the width 0.5
         Assert.Equal(0.1f, bar.transform.localScale.y);
 
         bar.GetComponent<StatusBarBehavior>().ChangeVarRef(new VariableRef<float>(() => other, v => other = v), new VariableRef<float>(() => 4, v => { }));
         Play.Run("1*");
-        Assert.Equal(0.25f, bar.transform.localScale.x);
+        Assert.Equal(0.125f, bar.transform.localScale.x);
+
+        float zero = 0;                                                 // built at zero, in a range from -2
+        var ranged = StatusBarBuilder.Create(parent, StatusBarType.Rectangle, StatusBarDir.Center, new VariableRef<float>(() => zero, v => zero = v),
+            new[] { new VariableRef<float>(() => -2, v => { }), new VariableRef<float>(() => 2, v => { }) }, Vector2.one, Vector3.zero, Color.green);
+        var gui = StatusBarBuilder.CreateGUI(parent, StatusBarType.Rectangle, 3, 4, Color.red, Color.green);
+        Play.Run("1*");
+        Assert.Equal(0.5f, ranged.transform.localScale.x);
+        Assert.True(new Vector2(0.5f, 0.5f) == ranged.GetComponent<SpriteRenderer>().sprite.pivot);
+        Assert.Equal(0.75f, gui.transform.localScale.x);
 
         UnityEngine.Object.Destroy(parent);
         Play.Run("2*");

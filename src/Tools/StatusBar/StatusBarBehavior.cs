@@ -13,7 +13,8 @@ namespace Tools.StatusBar
     {
         public string textVal;
 
-        public float currentValLastFrame;
+        // Not a number at first, so the first LateUpdate always draws the bar, even at zero.
+        public float currentValLastFrame = float.NaN;
         public VariableRef<float> currentVal;
         public VariableRef<float> minVal;
         public VariableRef<float> maxVal;
@@ -84,11 +85,12 @@ namespace Tools.StatusBar
             switch (statusBarType)
             {
                 case StatusBarType.Rectangle:
-                    // Guarding against maxVal of 0 keeps the scale at 0 rather than infinite or
-                    // NaN. Example: 30 of 120 gives 0.25, so the x scale becomes 0.25 regardless
-                    // of the configured width.
-                    currentPercent = maxVal.Get() != 0 ? newVal / maxVal.Get() : 0;
-                    localScale.x = currentPercent;
+                    // Guarding against an empty range keeps the scale at 0 rather than infinite or
+                    // NaN. Example: 30 of 120 gives 0.25, so the x scale becomes 0.25 of the
+                    // configured width; a minVal, where set, is the empty end.
+                    float min = minVal != null ? minVal.Get() : 0;
+                    currentPercent = maxVal.Get() != min ? Calcf.PercentInRange(newVal, min, maxVal.Get()) : 0;
+                    localScale.x = currentPercent * size.x;
                     transform.localScale = localScale;
                     break;
                 case StatusBarType.Ellipse:

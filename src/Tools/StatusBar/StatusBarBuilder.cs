@@ -46,7 +46,8 @@ namespace Tools.StatusBar
             Vector2 pivot = Vector2.zero;
 
             // The pivot sets which edge stays fixed when the bar is scaled: zero keeps the left
-            // edge, right keeps the right edge. Up and Down keep the zero pivot.
+            // edge, right keeps the right edge, centre keeps the middle. Up and Down keep the zero
+            // pivot.
             switch (statusBarDir)
             {
                 case StatusBarDir.Left:
@@ -61,7 +62,7 @@ namespace Tools.StatusBar
                     Debug.Log("Not implemented, try curving statusBar 90 degrees");
                     break;
                 case StatusBarDir.Center:
-                    pivot = Vector2.one;
+                    pivot = new Vector2(0.5f, 0.5f);
                     break;
             }
 
@@ -184,17 +185,21 @@ namespace Tools.StatusBar
         }
 
         /// <summary>
-        /// Only builds the bare object; the value and colour arguments are never used.
+        /// Builds a bar of size one growing from the left over the given values, in the last
+        /// colour of the range.
         /// </summary>
         public static GameObject CreateGradient(GameObject parentObject, StatusBarType statusBarType, float currentVal, float maxVal, Color[] colorRange)
         {
-            InitializeStatusBar(parentObject);
-            return statusBarInst;
+            return Create(parentObject, statusBarType, StatusBarDir.Left, StatusBarTextType.Empty,
+                new VariableRef<float>(() => currentVal, value => currentVal = value), new VariableRef<float>(() => maxVal, value => maxVal = value),
+                Vector2.one, Vector3.zero, colorRange[colorRange.Length - 1]);
         }
 
         public static GameObject CreateGUI(GameObject parentObject, StatusBarType statusBarType, float currentVal, float maxVal, Color minColor, Color maxColor)
         {
-            InitializeStatusBar(parentObject);
+            Create(parentObject, statusBarType, StatusBarDir.Left, StatusBarTextType.Empty,
+                new VariableRef<float>(() => currentVal, value => currentVal = value), new VariableRef<float>(() => maxVal, value => maxVal = value),
+                Vector2.one, Vector3.zero, maxColor);
             // Detaches the bar from any parent transform.
             statusBarInst.transform.parent = null;
             return statusBarInst;
