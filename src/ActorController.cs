@@ -72,9 +72,9 @@ class ActorController : RaycastController_Old
         // A zero distance would set the move to minus skinWidth and send the actor backwards.
         if (hit.distance != 0)
         {
-          // A hit at 0.25 with skin 0.01 while moving left gives -0.24. The last ray that hits
-          // decides the value.
-          moveAmount.x = ((hit.distance - skinWidth) * direction);
+          // A hit at 0.25 with skin 0.01 while moving left gives -0.24. The nearest hit decides,
+          // and the move never grows past the one asked for.
+          moveAmount.x = (Mathf.Min(Mathf.Abs(moveAmount.x), hit.distance - skinWidth) * direction);
 
           Debug.Log("moveAmount.x: " + moveAmount.x);
 
@@ -123,7 +123,8 @@ class ActorController : RaycastController_Old
       if (hit)
       {
         Debug.Log("y hit distance: " + hit.distance);
-        moveAmount.y = (hit.distance * direction);
+        // The nearest hit decides the move.
+        moveAmount.y = (Mathf.Min(Mathf.Abs(moveAmount.y), hit.distance) * direction);
         Debug.Log("moveAmount.y: " + moveAmount.y);
 
 

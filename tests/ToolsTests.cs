@@ -40,6 +40,21 @@ public class ToolsTests
     }
 
     [Fact]
+    public void OldControllerStopsAtTheNearestOfSeveralHits()
+    {
+        Play.Start("Menu");
+        Box("NearLowWall", "Untagged", 16, new Vector2(0.61f, -0.4f));   // faces 0.015 and 0.025 ahead of the rays
+        Box("FarHighWall", "Untagged", 16, new Vector2(0.62f, 0.4f));
+        Box("NearLeftFloor", "Untagged", 16, new Vector2(-0.4f, -0.6f));  // 0.005 and 0.01 below
+        Box("FarRightFloor", "Untagged", 16, new Vector2(0.4f, -0.605f));
+        var actor = Box("Actor", "Untagged", 14, new Vector2(-1f / 60, 0), 1);
+        actor.AddComponent<PlayerController>().collisionMask = 1 << 16;
+        Play.Run("D", "D", "S");                                          // the first move casts one ray: none hits
+        Assert.Equal(0.005f, actor.transform.position.x, 4);              // not the 1/60 asked for
+        Assert.Equal(-0.005f, actor.transform.position.y, 4);
+    }
+
+    [Fact]
     public void Job17_DrawLinesEllipsesCirclesAndSprites()
     {
         Play.Start("Menu");
