@@ -112,7 +112,7 @@ public class ToolsTests
         Assert.Same(near, Find.Priority(Vector2.zero, 3, "Enemy", 14, TargetPriority.Near));
         Assert.Same(middle, Find.Near(Vector3.zero, 3, "Enemy", 14, "tall", (c, o) => o.transform.position.y > 1));
         Assert.Throws<Exception>(() => Find.Priority(Vector2.zero, 3, "Enemy", 14, TargetPriority.Weak));
-        Assert.Same(near, Find.Weak(Vector3.zero, 3, "Enemy", 14, () => 1));
+        Assert.Same(middle, Find.Strong(Vector3.zero, 3, "Enemy", 14, o => o.transform.position.y));
         Assert.Same(far, Find.NearSpecific(Vector3.zero, 10, new[] { far }));
 
         var hit = new List<string>();

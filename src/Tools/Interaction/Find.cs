@@ -19,7 +19,7 @@ namespace Tools.Interaction
     public static class Find
     {
         public static GameObject Priority(Vector2 position, float range, string targetTag, int layerMask,
-            TargetPriority targetPriority, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null, Func<float> GetVariable = null)
+            TargetPriority targetPriority, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null, Func<GameObject, float> GetVariable = null)
         {
             // A one-element array holding null stands for no exclusions. Contains then matches no
             // live object from the overlap.
@@ -27,13 +27,13 @@ namespace Tools.Interaction
         }
 
         public static GameObject PriorityExcluded(Vector3 position, float range, string targetTag, int layerMask,
-            TargetPriority targetPriority, GameObject targetExcluded, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null, Func<float> GetVariable = null)
+            TargetPriority targetPriority, GameObject targetExcluded, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null, Func<GameObject, float> GetVariable = null)
         {
             return PriorityExcluded(position, range, targetTag, layerMask, targetPriority, new GameObject[]{targetExcluded}, interactCondition, ConditionValid, GetVariable);
         }
 
         public static GameObject PriorityExcluded(Vector3 position, float range, string targetTag, int layerMask,
-            TargetPriority targetPriority, GameObject[] targetsExcluded, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null, Func<float> GetVariable = null)
+            TargetPriority targetPriority, GameObject[] targetsExcluded, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null, Func<GameObject, float> GetVariable = null)
         {
             switch (targetPriority)
             {
@@ -290,18 +290,18 @@ namespace Tools.Interaction
         }
 
         public static GameObject Weak(Vector3 position, float range, string targetTag, int layerMask, 
-            Func<float> GetVariable, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null)
+            Func<GameObject, float> GetVariable, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null)
         {
             return WeakExcluded(position, range, targetTag, layerMask, GetVariable, new GameObject[] { null }, interactCondition, ConditionValid);
         }
 
-        public static GameObject WeakExcluded(Vector3 position, float range, string targetTag, int layerMask, Func<float> GetVariable, GameObject targetExcluded, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null)
+        public static GameObject WeakExcluded(Vector3 position, float range, string targetTag, int layerMask, Func<GameObject, float> GetVariable, GameObject targetExcluded, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null)
         {
             return WeakExcluded(position, range, targetTag, layerMask, GetVariable, new GameObject[]{ targetExcluded }, interactCondition, ConditionValid);
         }
 
         public static GameObject WeakExcluded(Vector3 position, float range, string targetTag, int layerMask,
-            Func<float> GetVariable, GameObject[] targetsExcluded, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null)
+            Func<GameObject, float> GetVariable, GameObject[] targetsExcluded, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null)
         {
             Condition.ValidateException(interactCondition, ConditionValid);
 
@@ -315,15 +315,13 @@ namespace Tools.Interaction
                 // Every match counts as within range here, even when the collider overlaps the
                 // circle but its transform lies outside it.
                 var distanceToFound = Calcf.DistanceToPosition(position, colliderFound.transform.position);
-                // GetVariable takes no argument, so it cannot read the collider being tested and
-                // gives the same kind of value for every candidate. Ranking weakest or strongest
-                // only works if the delegate picks its object some other way.
-                var variableValue = GetVariable();
+                // GetVariable reads the value of the candidate being tested.
+                var variableValue = GetVariable(colliderFound.gameObject);
                 var conditionIsValid = ConditionValid == null || ConditionValid(interactCondition, colliderFound.gameObject);
                 // If tag check passes and distance check passes and condition is valid then it is within range!
                 // If variable is lower than the current lowest, we found our target!
                 // If variable is equal to the current lowest and distance is not greater than the current distance we found our target!
-                if (colliderFound.tag == targetTag && distanceToFound <= curRange && variableValue < curVariable
+                if (colliderFound.tag == targetTag && distanceToFound <= curRange && variableValue <= curVariable
                     && conditionIsValid && !targetsExcluded.Contains(colliderFound.gameObject) 
                     && NearestOfIdenticalVariable(variableValue, curVariable, distanceToFound, curDistance))
                 {
@@ -336,24 +334,24 @@ namespace Tools.Interaction
         }
 
         public static GameObject WeakNoRange(Vector3 position, string targetTag, int layerMask,
-            Func<float> GetVariable, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null)
+            Func<GameObject, float> GetVariable, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null)
         {
             return Weak(position, Mathf.Infinity, targetTag, layerMask, GetVariable, interactCondition, ConditionValid);
         }
 
         public static GameObject Strong(Vector3 position, float range, string targetTag, int layerMask,
-            Func<float> GetVariable, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null)
+            Func<GameObject, float> GetVariable, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null)
         {
             return StrongExcluded(position, range, targetTag, layerMask, GetVariable, new GameObject[]{null}, interactCondition, ConditionValid);
         }
 
-        public static GameObject StrongExcluded(Vector3 position, float range, string targetTag, int layerMask, Func<float> GetVariable, GameObject targetExcluded, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null)
+        public static GameObject StrongExcluded(Vector3 position, float range, string targetTag, int layerMask, Func<GameObject, float> GetVariable, GameObject targetExcluded, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null)
         {
             return StrongExcluded(position, range, targetTag, layerMask, GetVariable, new GameObject[]{ targetExcluded }, interactCondition, ConditionValid);
         }
 
         public static GameObject StrongExcluded(Vector3 position, float range, string targetTag, int layerMask,
-            Func<float> GetVariable, GameObject[] targetsExcluded, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null)
+            Func<GameObject, float> GetVariable, GameObject[] targetsExcluded, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null)
         {
             Condition.ValidateException(interactCondition, ConditionValid);
 
@@ -367,12 +365,12 @@ namespace Tools.Interaction
             foreach (var colliderFound in inrange)
             {
                 var distanceToFound = Calcf.DistanceToPosition(position, colliderFound.transform.position);
-                var variableValue = GetVariable();
+                var variableValue = GetVariable(colliderFound.gameObject);
                 var conditionIsValid = ConditionValid == null || ConditionValid(interactCondition, colliderFound.gameObject);
                 // If tag check passes and distance check passes and condition is valid then it is within range!
                 // If variable is greater than the current greatest, we found our target!
                 // If variable is equal to the current greatest and distance is not greater than the current distance we found our target!
-                if (colliderFound.tag == targetTag && distanceToFound <= curRange && variableValue > curVariable
+                if (colliderFound.tag == targetTag && distanceToFound <= curRange && variableValue >= curVariable
                     && conditionIsValid && !targetsExcluded.Contains(colliderFound.gameObject)
                     && NearestOfIdenticalVariable(variableValue, curVariable, distanceToFound, curDistance))
                 {
@@ -385,7 +383,7 @@ namespace Tools.Interaction
         }
 
         public static GameObject StrongNoRange(Vector3 position, string targetTag, int layerMask,
-            Func<float> GetVariable, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null)
+            Func<GameObject, float> GetVariable, string interactCondition = "", Func<string, GameObject, bool> ConditionValid = null)
         {
             return Strong(position, Mathf.Infinity, targetTag, layerMask, GetVariable, interactCondition, ConditionValid);
         }
@@ -393,8 +391,7 @@ namespace Tools.Interaction
         private static bool NearestOfIdenticalVariable(float targetVariable, float curVariable, float targetDistance, float curDistance)
         {
             // Fails only an equal value that lies farther away, so on a tie the nearer object
-            // wins. The callers here also require a strict improvement, which keeps this from
-            // changing their result.
+            // wins.
             if (targetVariable == curVariable && targetDistance > curDistance)
                 return false;
             else
