@@ -136,6 +136,7 @@ public class ToolsTests
         Assert.Equal(-20, Calcf.ShiftAngle(-30, 10));
         Assert.Equal(5, Calcf.DistanceToPoint(new Vector3(0, 0, 9), 3, 4));
         Assert.Equal(0.5f, Calcf.PercentInRange(15, 10, 20));
+        Assert.Equal(new[] { 90f, 60, 45 }, new[] { Calcf.Asin(1), Calcf.Acos(0.5f), Calcf.Atan(1) }.Select(Mathf.Round));   // degrees
         Assert.Equal((10, 15, 10), (Calcf.RoundToFactor(12, 5), Calcf.CeilToFactor(12, 5), Calcf.FloorToFactor(14, 5)));
         Assert.Equal(0.4f, Calcf.DistanceMultDefault(6, 0, 10, 1), 0.0001f);
 
@@ -149,6 +150,7 @@ public class ToolsTests
         Assert.Equal(new Vector3(1, 0), Vector.Direction(new Vector3(5, 0), Vector3.zero));
         Assert.Equal(new Vector2(2, 3), Vector.Add(new Vector2(1, 2), 1));
         Assert.Equal(165f / 255, Get.Color(ColorType.Orange).g);
+        Assert.Equal(191f / 255, Get.Color(ColorType.DeepSkyBlue).g);
         Assert.Equal(-1, Get.Color((ColorType)99).r);
         Assert.Equal(0.5f, Delta.Value(30), 0.0001f);
 

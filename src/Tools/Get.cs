@@ -46,7 +46,7 @@ namespace Tools
                     return new Color((0f / 255f), (0f / 255f), (255f / 255f));
 
                 case ColorType.DeepSkyBlue:
-                    return new Color((0f / 255f), (0f / 255f), (255f / 255f));
+                    return new Color((0f / 255f), (191f / 255f), (255f / 255f));
 
                 case ColorType.Blue:
                     return new Color((0f / 255f), (0f / 255f), (255f / 255f));

@@ -98,21 +98,21 @@ namespace Tools.Math
             return Mathf.Tan(degrees * Mathf.Deg2Rad);
         }
 
-        public static float Asin(float degrees)
+        public static float Asin(float ratio)
         {
-            // The argument is scaled by Deg2Rad before Asin, and the result comes back in radians,
-            // not degrees. Acos and Atan below follow the same pattern.
-            return Mathf.Asin(degrees * Mathf.Deg2Rad);
+            // The argument is a ratio and the angle comes back in degrees; Acos and Atan below
+            // follow the same pattern.
+            return Mathf.Asin(ratio) * Mathf.Rad2Deg;
         }
 
-        public static float Acos(float degrees)
+        public static float Acos(float ratio)
         {
-            return Mathf.Acos(degrees * Mathf.Deg2Rad);
+            return Mathf.Acos(ratio) * Mathf.Rad2Deg;
         }
 
-        public static float Atan(float degrees)
+        public static float Atan(float ratio)
         {
-            return Mathf.Atan(degrees * Mathf.Deg2Rad);
+            return Mathf.Atan(ratio) * Mathf.Rad2Deg;
         }
 
         private static float Distance(Vector2 diff)
