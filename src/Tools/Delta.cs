@@ -18,7 +18,7 @@ namespace Tools
         }
         public static Vector3 Vector(Vector3 deltaVector)
         {
-            return new Vector3((deltaVector.x * UnityEngine.Time.deltaTime), (deltaVector.y * UnityEngine.Time.deltaTime));
+            return new Vector3((deltaVector.x * UnityEngine.Time.deltaTime), (deltaVector.y * UnityEngine.Time.deltaTime), (deltaVector.z * UnityEngine.Time.deltaTime));
         }
         public static Vector2 Vector2(Vector2 deltaVector)
         {

@@ -10,11 +10,11 @@ namespace Tools
         // Private Instantiation Function
         private static GameObject InstantiateInstance(GameObject inst)
         {
-            // A null template is replaced by a new empty GameObject, which is then cloned, so
+            // A null template gives a new empty GameObject, with no template left behind, so
             // callers get a non-null object.
             if (inst == null)
             {
-                inst = new GameObject();
+                return new GameObject();
             }
             inst = Instantiate(inst);
             return inst;
