@@ -99,12 +99,16 @@ public class AudioScript : MonoBehaviour
 
 
     /// <summary>
-    /// AnimalType_Player is 1-based. Type n and sound x play AnimalSounds[(n-1)*7 + x], the block
-    /// loaded for Antype(n-1); type 7 is the only exception. Types outside 1 to 8, or x outside 0
-    /// to 6, play nothing.
+    /// AnimalType_Player is 1-based and follows animals. Type n and sound x play
+    /// AnimalSounds[(n-1)*7 + x], the block loaded for Antype(n-1), except Kangaroo (5) and Bear
+    /// (7), whose blocks Antype loads in swapped places. Types outside 1 to 8, or x outside 0 to
+    /// 6, play nothing.
     /// </summary>
     public void playPlayerSound(int x)
     {
+        // Every sound starts from full volume and normal pitch; only the attack sound varies them.
+        AS.volume = 1;
+        AS.pitch = 1;
 
         switch(AnimalType_Player)
         {
@@ -129,9 +133,7 @@ public class AudioScript : MonoBehaviour
                 AS.PlayOneShot(AnimalSounds[5]);
                 break;
               case 6:
-                // Volume and pitch are set on the shared source. They stay in effect for every
-                // later sound it plays, effects included, until the next attack sound changes
-                // them.
+                // Volume and pitch are set on the shared source, for this sound only.
                 AS.volume = Random.Range(0.1f,0.5f);
                 AS.pitch = Random.Range(0.5f,1.5f);
                 AS.PlayOneShot(AnimalSounds[6]);
@@ -223,27 +225,27 @@ public class AudioScript : MonoBehaviour
           case 5:// Kangaroo
             switch(x){
               case 0:
-                AS.PlayOneShot(AnimalSounds[28]);
+                AS.PlayOneShot(AnimalSounds[42]);
                 break;
               case 1:
-                AS.PlayOneShot(AnimalSounds[29]);
+                AS.PlayOneShot(AnimalSounds[43]);
                 break;
               case 2:
-                AS.PlayOneShot(AnimalSounds[30]);
+                AS.PlayOneShot(AnimalSounds[44]);
                 break;
               case 3:
-                AS.PlayOneShot(AnimalSounds[31]);
+                AS.PlayOneShot(AnimalSounds[45]);
                 break;
               case 4:
-                AS.PlayOneShot(AnimalSounds[32]);
+                AS.PlayOneShot(AnimalSounds[46]);
                 break;
               case 5:
-                AS.PlayOneShot(AnimalSounds[33]);
+                AS.PlayOneShot(AnimalSounds[47]);
                 break;
               case 6:
                 AS.volume = Random.Range(0.1f,0.5f);
                 AS.pitch = Random.Range(0.5f,1.5f);
-                AS.PlayOneShot(AnimalSounds[34]);
+                AS.PlayOneShot(AnimalSounds[48]);
                 break;
             }
             break;
@@ -274,7 +276,7 @@ public class AudioScript : MonoBehaviour
                 break;
             }
             break;
-          case 7: // Chameleon, shares the samples of case 5
+          case 7: // Bear
             switch(x){
               case 0:
                 AS.PlayOneShot(AnimalSounds[28]);
@@ -296,12 +298,12 @@ public class AudioScript : MonoBehaviour
                 break;
               case 6:
                 AS.volume = Random.Range(0.1f,0.5f);
-                AS.pitch = Random.Range(0.5f,0.1f);
+                AS.pitch = Random.Range(0.5f,1.5f);
                 AS.PlayOneShot(AnimalSounds[34]);
                 break;
             }
             break;
-          case 8: // Bear
+          case 8: // Chameleon
             switch(x){
               case 0:
                 AS.PlayOneShot(AnimalSounds[49]);
@@ -337,6 +339,8 @@ public class AudioScript : MonoBehaviour
     /// </summary>
     public void playEffect(int x)
     {
+      AS.volume = 1;
+      AS.pitch = 1;
       switch(x){
         case 0:
           AS.PlayOneShot(soundEffects[x]);

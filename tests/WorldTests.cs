@@ -34,10 +34,13 @@ public class WorldTests
         {
             Play.Run("Alpha" + (i + 1));
             Assert.Contains("Player:" + names[i] + "_Attack", Play.Run("Mouse0"));
+            Assert.InRange(Play.Player.AS.AS.pitch, 0.5f, 1.5f);
             Play.Run("90*");
         }
+        Play.Player.AS.AnimalType_Player = 5;                  // the Kangaroo, which no key takes
+        Play.Player.AS.playPlayerSound(0);
         for (int i = 0; i < 4; i++) Play.Player.AS.playEffect(i);
-        Assert.EndsWith("sounds Player:Bubbles,Player:Bubbles2,Player:Poof", Play.Run("1*"));
+        Assert.EndsWith("sounds Player:Kangaroo_Death,Player:Bubbles,Player:Bubbles2,Player:Poof", Play.Run("1*"));
     }
 
     [Fact]
