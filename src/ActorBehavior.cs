@@ -417,8 +417,8 @@ class ActorBehavior : MonoBehaviour
     {
         if (actorInvincibilityTimer > 0) { return; }
         ActorData[DataVar.Health][DataType.Value] -= value;
-        // Death fires only below zero, so health of exactly zero still counts as alive.
-        if (ActorData[DataVar.Health][DataType.Value] < 0) { onActorDeath?.Invoke(); AS.playPlayerSound(0); }
+        // Death fires once, on the hit that takes health to zero or below.
+        if (ActorData[DataVar.Health][DataType.Value] <= 0 && ActorData[DataVar.Health][DataType.Value] + value > 0) { onActorDeath?.Invoke(); AS.playPlayerSound(0); }
         else
             AS.playPlayerSound(1);
     }

@@ -38,12 +38,12 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job5_DeathOnlyBelowZeroAndRegeneration()
+    public void Job5_HitDeathAndRegeneration()
     {
         var enemy = Play.LevelWithEnemy("Alpha2", 3, 4);
-        enemy.SetActorData(DataVar.Health, 4);
+        enemy.SetActorData(DataVar.Health, 5);
         var status = Play.Run("mouse=1800,540", "Mouse0");
-        Assert.Equal(0, enemy.GetActorData(DataVar.Health));
+        Assert.Equal(1, enemy.GetActorData(DataVar.Health));
         Assert.True(enemy != null);
         Assert.Contains(enemy.animalType + "_Hit", status);
         status = Play.Run("30* Mouse0");
