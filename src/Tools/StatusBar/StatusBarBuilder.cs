@@ -197,9 +197,7 @@ namespace Tools.StatusBar
 
         public static GameObject CreateGUI(GameObject parentObject, StatusBarType statusBarType, float currentVal, float maxVal, Color minColor, Color maxColor)
         {
-            Create(parentObject, statusBarType, StatusBarDir.Left, StatusBarTextType.Empty,
-                new VariableRef<float>(() => currentVal, value => currentVal = value), new VariableRef<float>(() => maxVal, value => maxVal = value),
-                Vector2.one, Vector3.zero, maxColor);
+            CreateGradient(parentObject, statusBarType, currentVal, maxVal, new[] { minColor, maxColor });
             // Detaches the bar from any parent transform.
             statusBarInst.transform.parent = null;
             return statusBarInst;
