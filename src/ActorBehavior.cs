@@ -416,9 +416,10 @@ class ActorBehavior : MonoBehaviour
     public void DamageHealth(float value)
     {
         if (actorInvincibilityTimer > 0) { return; }
+        bool wasAlive = ActorData[DataVar.Health][DataType.Value] > 0;
         ActorData[DataVar.Health][DataType.Value] -= value;
         // Death fires once, on the hit that takes health to zero or below.
-        if (ActorData[DataVar.Health][DataType.Value] <= 0 && ActorData[DataVar.Health][DataType.Value] + value > 0) { onActorDeath?.Invoke(); AS.playPlayerSound(0); }
+        if (wasAlive && ActorData[DataVar.Health][DataType.Value] <= 0) { onActorDeath?.Invoke(); AS.playPlayerSound(0); }
         else
             AS.playPlayerSound(1);
     }
