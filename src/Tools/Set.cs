@@ -9,22 +9,22 @@ namespace Tools
         {
             // The Vector2 converts back to a Vector3 with z set to 0, so local z scale is always
             // 0.
-            transform.localScale = (Vector2)new Vector2(scale, scale);
+            transform.localScale = new Vector2(scale, scale);
         }
         public static void SetScale(this Transform transform, float scale, BoxCollider2D collider)
         {
-            transform.localScale = (Vector2)new Vector2(scale, scale);
+            transform.localScale = new Vector2(scale, scale);
             // Scale is written first because the fit reads sprite bounds and lossy scale, which
             // must already reflect it.
             ScaleBoxCollider2DToSprite(collider);
         }
         public static void SetScale(this Transform transform, float xScale, float yScale)
         {
-            transform.localScale = (Vector2)new Vector2(xScale, yScale);
+            transform.localScale = new Vector2(xScale, yScale);
         }
         public static void SetScale(this Transform transform, float xScale, float yScale, BoxCollider2D collider)
         {
-            transform.localScale = (Vector2)new Vector2(xScale, yScale);
+            transform.localScale = new Vector2(xScale, yScale);
             ScaleBoxCollider2DToSprite(collider);
         }
 
@@ -51,29 +51,29 @@ namespace Tools
         public static void SetPosition(this Transform transform, float x, float y)
         {
             // Keeps the current z so only x and y move.
-            transform.position = (Vector3)new Vector3(x, y, transform.position.z);
+            transform.position = new Vector3(x, y, transform.position.z);
         }
         public static void SetPosition(this Transform transform, float x, float y, float z)
         {
-            transform.position = (Vector3)new Vector3(x, y, z);
+            transform.position = new Vector3(x, y, z);
         }
         public static void SetPosition(this Transform transform, Vector2 position)
         {
-            transform.position = (Vector3)new Vector3(position.x, position.y, transform.position.z);
+            transform.position = new Vector3(position.x, position.y, transform.position.z);
         }
 
         // POSITION Public Functions
         public static void SetPositionX(this Transform transform, float x)
         {
-            transform.position = (Vector3)new Vector3(x, transform.position.y, transform.position.z);
+            transform.position = new Vector3(x, transform.position.y, transform.position.z);
         }
         public static void SetPositionY(this Transform transform, float y)
         {
-            transform.position = (Vector3)new Vector3(transform.position.x, y, transform.position.z);
+            transform.position = new Vector3(transform.position.x, y, transform.position.z);
         }
         public static void SetPositionZ(this Transform transform, float z)
         {
-            transform.position = (Vector3)new Vector3(transform.position.x, transform.position.y, z);
+            transform.position = new Vector3(transform.position.x, transform.position.y, z);
         }
         public static void SetRectPosition(this RectTransform rect, float x, float y)
         {

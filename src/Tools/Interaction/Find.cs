@@ -66,7 +66,7 @@ namespace Tools.Interaction
 
             // layerMask is a layer index, not a mask: it is shifted into a single-layer bit, so
             // only one layer is searched. Passing a LayerMask value here selects the wrong layer.
-            var inrange = Physics2D.OverlapCircleAll((Vector2)position, range, 1 << layerMask);
+            var inrange = Physics2D.OverlapCircleAll(position, range, 1 << layerMask);
 
             var gameObjectTargets = new List<GameObject>();
 
@@ -96,7 +96,7 @@ namespace Tools.Interaction
         {
             Condition.ValidateException(interactCondition, ConditionValid);
 
-            var inrange = Physics2D.OverlapCircleAll((Vector2)position, range, 1 << layerMask);
+            var inrange = Physics2D.OverlapCircleAll(position, range, 1 << layerMask);
             // Returns the first match in overlap order, which is not sorted by distance, so this
             // is any object in range, not the nearest.
             foreach (var colliderFound in inrange)
@@ -117,7 +117,7 @@ namespace Tools.Interaction
         {
             Condition.ValidateException(interactCondition, ConditionValid);
 
-            var inrange = Physics2D.OverlapCircleAll((Vector2)position, range, 1 << layerMask);
+            var inrange = Physics2D.OverlapCircleAll(position, range, 1 << layerMask);
             foreach (var colliderFound in inrange)
             {
                 var distanceToFound = Calcf.DistanceToPosition(position, colliderFound.gameObject.transform.position);
@@ -136,7 +136,7 @@ namespace Tools.Interaction
         {
             Condition.ValidateException(interactCondition, ConditionValid);
 
-            var inrange = Physics2D.OverlapCircleAll((Vector2)position, range, 1 << layerMask);
+            var inrange = Physics2D.OverlapCircleAll(position, range, 1 << layerMask);
             foreach (var colliderFound in inrange)
             {
                 var distanceToFound = Calcf.DistanceToPosition(position, colliderFound.gameObject.transform.position);
@@ -175,7 +175,7 @@ namespace Tools.Interaction
             // Starting at range with a strict less-than means an object at exactly range distance
             // is never picked. Ties keep the first one found.
             var curRange = range;
-            var inrange = Physics2D.OverlapCircleAll((Vector2)position, range, 1 << layerMask);
+            var inrange = Physics2D.OverlapCircleAll(position, range, 1 << layerMask);
             foreach (var colliderFound in inrange)
             {
                 var distanceToFound = Calcf.DistanceToPosition(position, colliderFound.gameObject.transform.position);
@@ -245,7 +245,7 @@ namespace Tools.Interaction
             // Starting at 0 with a strict greater-than means an object exactly at the search
             // position can never be chosen.
             float curRange = 0;
-            var inrange = Physics2D.OverlapCircleAll((Vector2)position, range, 1 << layerMask);
+            var inrange = Physics2D.OverlapCircleAll(position, range, 1 << layerMask);
             foreach (var colliderFound in inrange)
             {
                 var distanceToFound = Calcf.DistanceToPosition(position, colliderFound.gameObject.transform.position);
@@ -309,7 +309,7 @@ namespace Tools.Interaction
             float curRange = range;
             float curDistance = 0;
             float curVariable = Mathf.Infinity;
-            var inrange = Physics2D.OverlapCircleAll((Vector2)position, range, 1 << layerMask);
+            var inrange = Physics2D.OverlapCircleAll(position, range, 1 << layerMask);
             foreach (var colliderFound in inrange)
             {
                 // Every match counts as within range here, even when the collider overlaps the
@@ -361,7 +361,7 @@ namespace Tools.Interaction
             // Starts at negative infinity so that any finite value beats it, with the mirror rule
             // of WeakExcluded.
             float curVariable = Mathf.NegativeInfinity;
-            var inrange = Physics2D.OverlapCircleAll((Vector2)position, range, 1 << layerMask);
+            var inrange = Physics2D.OverlapCircleAll(position, range, 1 << layerMask);
             foreach (var colliderFound in inrange)
             {
                 var distanceToFound = Calcf.DistanceToPosition(position, colliderFound.transform.position);
