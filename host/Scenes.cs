@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Spine.Unity;
 using Spine.Unity.Prototyping;
 using Tools.Animals;
+using Tools.Identity;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,7 +11,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes
 {
-    public const int SolidLayer = 16, ActorLayer = 14;
+    public const int SolidLayer = (int)Layer.Solid, ActorLayer = (int)Layer.Actor;
 
     public static void Register()
     {

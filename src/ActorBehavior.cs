@@ -8,6 +8,7 @@ using Tools;
 using Tools.Actor;
 using Tools.Animals;
 using Tools.Draw;
+using Tools.Identity;
 using Tools.Interaction;
 using Tools.Math;
 
@@ -394,7 +395,7 @@ class ActorBehavior : MonoBehaviour
         // The hit circle is centered AttackRange units ahead in the facing direction.
         Vector2 areaLocation = transform.position + Vector.x(attackFacingDirection) * ActorData[DataVar.AttackRange][DataType.Value];
         Draw.Circle(areaLocation, ActorData[DataVar.AttackRadius][DataType.Value], Color.red, 0.5f, false);
-        Interact.Inrange(areaLocation, ActorData[DataVar.AttackRadius][DataType.Value], targetTag, 14, BasicAttack);
+        Interact.Inrange(areaLocation, ActorData[DataVar.AttackRadius][DataType.Value], targetTag, (int)Layer.Actor, BasicAttack);
         // The cooldown is the inverse of attack speed, e.g. AttackSpeed 4 gives 0.25 seconds.
         attackCooldownTimer = 1 / ActorData[DataVar.AttackSpeed][DataType.Value];
 

@@ -6,6 +6,7 @@ using Tools;
 using Tools.Actor;
 using Tools.Animals;
 using Tools.Draw;
+using Tools.Identity;
 using Tools.Interaction;
 
 class AnimalBehavior : ActorBehavior
@@ -58,7 +59,7 @@ class AnimalBehavior : ActorBehavior
             {
                 Vector2 areaLocation = transform.position + Vector.x(attackFacingDirection) * ActorData[DataVar.AttackRange][DataType.Value];
                 Draw.Circle(areaLocation, ActorData[DataVar.AttackRadius][DataType.Value], Color.red, 0.5f, false);
-                Interact.Inrange(areaLocation, ActorData[DataVar.AttackRadius][DataType.Value], targetTag, 14, PenguinRageAttack);
+                Interact.Inrange(areaLocation, ActorData[DataVar.AttackRadius][DataType.Value], targetTag, (int)Layer.Actor, PenguinRageAttack);
                 // Resetting to zero makes the rage hit every frame while enemies are in range.
                 attackCooldownTimer = 0;
             }
@@ -80,7 +81,7 @@ class AnimalBehavior : ActorBehavior
         float areaRadius = 3;
         Draw.Circle(transform.position, areaRadius, Color.grey, 0.5f, false, 1, true);
         // Passes this object as the fear source, so feared actors flee from the wolf.
-        Interact.Inrange<GameObject>(transform.position, areaRadius, targetTag, 14, HowlFear, gameObject);
+        Interact.Inrange<GameObject>(transform.position, areaRadius, targetTag, (int)Layer.Actor, HowlFear, gameObject);
     }
 
     void HowlFear(GameObject gameObject, GameObject sourceObject)
@@ -95,7 +96,7 @@ class AnimalBehavior : ActorBehavior
         float areaRadius = 1.5f;
         Vector2 areaLocation = transform.position + Vector.x(attackFacingDirection) * 1.5f;
         Draw.Circle(areaLocation, areaRadius, Color.grey, 0.5f, false, 1, true);
-        Interact.Inrange(areaLocation, areaRadius, targetTag, 14, AbilityAttack);
+        Interact.Inrange(areaLocation, areaRadius, targetTag, (int)Layer.Actor, AbilityAttack);
     }
 
     public void TurtleInvincibility()
@@ -107,7 +108,7 @@ class AnimalBehavior : ActorBehavior
     {
         float areaRadius = 3;
         Draw.Circle(transform.position, areaRadius, Color.grey, 0.5f, false, 1, true);
-        Interact.Inrange(transform.position, areaRadius, targetTag, 14, AbilityAttack);
+        Interact.Inrange(transform.position, areaRadius, targetTag, (int)Layer.Actor, AbilityAttack);
     }
 
     void AbilityAttack(GameObject gameObject)

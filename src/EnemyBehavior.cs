@@ -44,7 +44,7 @@ class EnemyBehavior : AnimalBehavior
 
   void EnemyAI()
   {
-    target = Find.FirstInrange(transform.position, 3f, Tools.Identity.Tag.Player.ToString(), 14);
+    target = Find.FirstInrange(transform.position, 3f, Tools.Identity.Tag.Player.ToString(), (int)Layer.Actor);
 
 
 

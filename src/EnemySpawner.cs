@@ -4,6 +4,7 @@ using Tools;
 using Tools.Actor;
 using Tools.Animals;
 using Tools.Draw;
+using Tools.Identity;
 
 /*In charge of spawning enemies.*/
 
@@ -60,7 +61,7 @@ class EnemySpawner : MonoBehaviour
         // layers; a player without a Controller2D would throw here.
         newGameObject.GetComponent<Controller2D>().collisionMask = player.GetComponent<Controller2D>().collisionMask;
         newGameObject.tag = "Enemy";
-        newGameObject.layer = 14;
+        newGameObject.layer = (int)Layer.Actor;
         newGameObject.AddComponent<EnemyBehavior>();
         newGameObject.transform.position = spawnPosition;
 

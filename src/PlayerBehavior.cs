@@ -209,7 +209,7 @@ internal class PlayerBehavior : AnimalBehavior
         debugEnemy.GetComponent<Controller2D>().collisionMask = this.controller.collisionMask;
 
         debugEnemy.tag = "Enemy";
-        debugEnemy.layer = 14;
+        debugEnemy.layer = (int)Layer.Actor;
 
         debugEnemy.AddComponent<EnemyBehavior>();
 
