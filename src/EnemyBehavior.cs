@@ -83,9 +83,7 @@ class EnemyBehavior : AnimalBehavior
     // The charge resets even when no skill exists for this animal type.
     if (abilityCharge >= AnimalSkill.GetAnimalSkillCharge(animalType))
     {
-      System.Action<AnimalBehavior> animalSkill;
-      animalSkill = AnimalSkill.GetAnimalSkill(animalType);
-      animalSkill?.Invoke(this);
+      AnimalSkill.GetAnimalSkill(animalType)?.Invoke(this);
       abilityCharge = 0f;
     }
     // The cooldown is checked before this tick's decrement, and it keeps falling below zero.

@@ -12,7 +12,6 @@ internal class PlayerController : ActorController
 
     void Update()
     {
-        Vector2 aXY = new Vector2(Input.GetAxis("Horizontal") * moveSpeed, 0);
         // Passes the smoothed axes (-1..1) to the inherited Move without any speed scaling.
         Move(new Vector2(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical")));
     }

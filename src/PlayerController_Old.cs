@@ -12,7 +12,6 @@ internal class PlayerController_Old : ActorController
 
     void Update()
     {
-        Vector2 aXY = new Vector2(Input.GetAxis("Horizontal") * moveSpeed, 0);
         // The raw smoothed axes go to Move, and moveSpeed has no effect on them.
         Move(new Vector2(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical")));
     }

@@ -29,7 +29,6 @@ public class Teleporter : MonoBehaviour
     void findPlayer () {
         
      Vector2 l = new Vector2 (obdoor1.transform.position.x,obdoor1.transform.position.y);
-        Vector2 r = new Vector2 (obdoor2.transform.position.x,obdoor2.transform.position.y);
         Vector2 p = new Vector2 (player.transform.position.x,player.transform.position.y);
         if (Vector2.Distance(l,p)<1.5f){
             teleport(obdoor2);
