@@ -15,7 +15,7 @@ public class AbilityTests
     }
 
     [Fact]
-    public void Job4_PenguinRageMovesAheadAndHitsEveryFrame()
+    public void PenguinRageMovesAheadAndHitsEveryFrame()
     {
         var enemy = Charged("Alpha1", 4);
         var status = Play.Run("Q");
@@ -32,7 +32,7 @@ public class AbilityTests
     }
 
     [Fact]
-    public void Job4_WolfHowlFearsNearbyEnemiesForFiveSeconds()
+    public void WolfHowlFearsNearbyEnemiesForFiveSeconds()
     {
         var enemy = Charged("Alpha2", 5);
         Play.Run("Q");
@@ -44,7 +44,7 @@ public class AbilityTests
     }
 
     [Fact]
-    public void Job4_CheetahDashes()
+    public void CheetahDashes()
     {
         Charged("Alpha4", -2);
         Play.Run("Q");
@@ -54,7 +54,7 @@ public class AbilityTests
     }
 
     [Fact]
-    public void Job4_ChameleonTurnsInvisibleForFiveSeconds()
+    public void ChameleonTurnsInvisibleForFiveSeconds()
     {
         var enemy = Charged("Alpha7", 5);
         Play.Run("Q", "60*");
@@ -66,7 +66,7 @@ public class AbilityTests
     }
 
     [Fact]
-    public void Job4_SquirrelAcornsHitAhead()
+    public void SquirrelAcornsHitAhead()
     {
         var enemy = Charged("Alpha3", 4.5f);
         float hp = enemy.GetActorData(DataVar.Health);
@@ -75,7 +75,7 @@ public class AbilityTests
     }
 
     [Fact]
-    public void Job4_TurtleTakesNoDamageForFiveSeconds()
+    public void TurtleTakesNoDamageForFiveSeconds()
     {
         Charged("Alpha5", -5);
         Play.Run("Q");
@@ -87,7 +87,7 @@ public class AbilityTests
     }
 
     [Fact]
-    public void Job4_BearSlamsTheGroundAround()
+    public void BearSlamsTheGroundAround()
     {
         var enemy = Charged("Alpha6", 5.5f);
         float hp = enemy.GetActorData(DataVar.Health);

@@ -9,7 +9,7 @@ public class CombatTests
     static int Count(string name) => StandInEngine.Objects.Count(o => o.name == name);
 
     [Fact]
-    public void Job3_AttackHitsTheEnemyAheadChargesBothAndCoolsDown()
+    public void AttackHitsTheEnemyAheadChargesBothAndCoolsDown()
     {
         var enemy = Play.LevelWithEnemy("Alpha2", 3, 4);   // Wolf: Strength 4, AttackSpeed 3
         float hp = enemy.GetActorData(DataVar.Health);
@@ -38,7 +38,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job5_HitDeathAndRegeneration()
+    public void HitDeathAndRegeneration()
     {
         var enemy = Play.LevelWithEnemy("Alpha2", 3, 4);
         enemy.SetActorData(DataVar.Health, 5);
@@ -63,7 +63,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job6_SpawnerSpawnsEveryIntervalUpToTheTotal()
+    public void SpawnerSpawnsEveryIntervalUpToTheTotal()
     {
         Play.Start("Level");
         Play.Run("1*");
@@ -85,7 +85,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job7_EnemyChasesAttacksAndShowsItsHealth()
+    public void EnemyChasesAttacksAndShowsItsHealth()
     {
         var enemy = Play.LevelWithEnemy("Alpha2", 2, 4);
         Play.Run("20*");
@@ -139,7 +139,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Job8_HudShowsHealthAndCharge()
+    public void HudShowsHealthAndCharge()
     {
         Play.Start("Level");
         Play.Run("Alpha2");                                    // Wolf: 75 health, ability costs 175

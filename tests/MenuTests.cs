@@ -4,7 +4,7 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
-    public void Job12_MenuButtonsAndOptions()
+    public void MenuButtonsAndOptions()
     {
         Assert.Contains("canvases Menu1 |", Play.Start("Menu"));
         Assert.Contains("canvases Menu1,Opmenu | op False pl True | volume eff 1.00 main 0.70 | slider 0.70 | screen 1920x1080 | sounds eff:flip", Play.Run("click=Menu.OpenOp"));

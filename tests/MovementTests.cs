@@ -7,7 +7,7 @@ using Xunit;
 public class MovementTests
 {
     [Fact]
-    public void Job1_WalksFallsJumpsAndWallJumps()
+    public void WalksFallsJumpsAndWallJumps()
     {
         Play.Start("Level");
         Play.Run("30* D");
@@ -46,7 +46,7 @@ public class MovementTests
     }
 
     [Fact]
-    public void Job2_EachKeyTakesItsForm()
+    public void EachKeyTakesItsForm()
     {
         Play.Start("Level");
         var forms = new[] { AnimalType.Penguin, AnimalType.Wolf, AnimalType.Squirrel, AnimalType.Cheetah, AnimalType.Turtle, AnimalType.Bear, AnimalType.Chameleon };

@@ -21,7 +21,7 @@ public class ToolsTests
     }
 
     [Fact]
-    public void Job15_OldControllersMoveByTheAxesAndStopAtSolids()
+    public void OldControllersMoveByTheAxesAndStopAtSolids()
     {
         foreach (var kind in new[] { "new", "old" })
         {
@@ -55,7 +55,7 @@ public class ToolsTests
     }
 
     [Fact]
-    public void Job17_DrawLinesEllipsesCirclesAndSprites()
+    public void DrawLinesEllipsesCirclesAndSprites()
     {
         Play.Start("Menu");
         var line = Draw.Line(new[] { Vector3.zero, Vector3.one }, 0.1f, Color.red, 0.8f, 1, true);
@@ -92,7 +92,7 @@ public class ToolsTests
     }
 
     [Fact]
-    public void Job18_FindAndInteract()
+    public void FindAndInteract()
     {
         Play.Start("Menu");
         var near = Box("Near", "Enemy", 14, new Vector2(1, 0));
@@ -126,7 +126,7 @@ public class ToolsTests
     }
 
     [Fact]
-    public void Job19_MathVectorsColoursInputAndTime()
+    public void MathVectorsColoursInputAndTime()
     {
         Assert.Equal(1, Calcf.LengthdirX(2, 60), 0.0001f);
         Assert.Equal(1, Calcf.LengthdirY(2, 30), 0.0001f);
@@ -167,7 +167,7 @@ public class ToolsTests
     }
 
     [Fact]
-    public void Job20_SetAndSpawn()
+    public void SetAndSpawn()
     {
         Play.Start("Menu");
         var box = new GameObject("Box");
@@ -207,7 +207,7 @@ public class ToolsTests
     }
 
     [Fact]
-    public void Job21_StatusBarFollowsItsParentAndScalesWithTheValue()
+    public void StatusBarFollowsItsParentAndScalesWithTheValue()
     {
         Play.Start("Menu");
         var parent = new GameObject("Parent");

@@ -12,7 +12,7 @@ public class WorldTests
     static Vector3 CameraPosition => Camera.main.transform.position;
 
     [Fact]
-    public void Job9_CameraFollowsTheFocusAreaAndLooksAheadToTheMouse()
+    public void CameraFollowsTheFocusAreaAndLooksAheadToTheMouse()
     {
         Play.Start("Level");
         Play.Run("Alpha2", "30*", "15* D");                   // inside the focus area: the camera stays
@@ -25,7 +25,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void Job10_EachFormPlaysItsOwnSoundsAndEffects()
+    public void EachFormPlaysItsOwnSoundsAndEffects()
     {
         Play.Start("Level");
         Play.Player.transform.position = new Vector3(-8, -0.5f);
@@ -44,7 +44,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void Job11_MusicCrossfadesAndBack()
+    public void MusicCrossfadesAndBack()
     {
         Play.Start("Level");
         Assert.Contains("| music 0.60 0.10 |", Play.Run("F", "59*"));
@@ -53,7 +53,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void Job13_TeleporterOnceThenTheExitDoorLoadsTheMenu()
+    public void TeleporterOnceThenTheExitDoorLoadsTheMenu()
     {
         Play.Start("Level");
         Play.Run("Alpha2", "30*", "60* A");
@@ -82,7 +82,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void Job16_SkeletonAndSlotTintedOnStart()
+    public void SkeletonAndSlotTintedOnStart()
     {
         Play.Start("Level");
         var skeleton = Play.Player.skeleton.Skeleton;
@@ -105,7 +105,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void Job14_DebugEnemyAndAssetNames()
+    public void DebugEnemyAndAssetNames()
     {
         Play.Start("Level");
         Play.Run("E");
